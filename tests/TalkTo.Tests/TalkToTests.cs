@@ -19,11 +19,15 @@ namespace Messenger.TalkTo.Tests
 		private readonly StringWriter output = new StringWriter();
 		private readonly int[] runningBefore = MessengerIds();
 
-		public TalkToTests()
+		static TalkToTests()
 		{
-			string contacts = Path.GetTempFileName();
+			string contacts = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "contacts.txt");
 			File.WriteAllText(contacts, "alice@example.com\tAlice\tONLINE\nbob@example.com\tBob Smith\tAWAY\ncarol@example.com\tCarol\tOFFLINE\ndan@example.com\tDan\tUNKNOWN\n");
 			Environment.SetEnvironmentVariable("MESSENGER_CONTACTS", contacts);
+		}
+
+		public TalkToTests()
+		{
 			typeof(Mess).GetField("messenger", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			Console.SetOut(output);
 		}
@@ -42,9 +46,10 @@ namespace Messenger.TalkTo.Tests
 			return Process.GetProcessesByName("msnmsgr").Select(p => p.Id).ToArray();
 		}
 
+		// Creating the MessengerClass starts Messenger, as Mess's own StartMessenger does.
 		private static void StartMessenger()
 		{
-			Process.Start(new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "msnmsgr.exe")) { UseShellExecute = false });
+			new MessengerClass();
 			WaitForMessenger();
 		}
 
