@@ -22,7 +22,7 @@ namespace Messenger.TalkTo.Tests
 		static TalkToTests()
 		{
 			string contacts = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "contacts.txt");
-			File.WriteAllText(contacts, "alice@example.com\tAlice\tONLINE\nbob@example.com\tBob Smith\tAWAY\ncarol@example.com\tCarol\tOFFLINE\ndan@example.com\tDan\tUNKNOWN\n");
+			File.WriteAllText(contacts, "alice@example.com\tAlice\tONLINE\nbob@example.com\tBob Smith\tAWAY\nbob.smith@home.example\tBob Smith\tOFFLINE\ncarol@example.com\tCarol\tOFFLINE\ndan@example.com\tDan\tUNKNOWN\n");
 			Environment.SetEnvironmentVariable("MESSENGER_CONTACTS", contacts);
 		}
 
@@ -140,7 +140,7 @@ namespace Messenger.TalkTo.Tests
 			Assert.Equal(MISTATUS.MISTATUS_ONLINE, Mess.GetContactStatus("alice@example.com"));
 			Assert.Equal(MISTATUS.MISTATUS_UNKNOWN, Mess.GetContactStatus("nobody"));
 			Assert.Equal(new Dictionary<string, MISTATUS> { { "Bob Smith", MISTATUS.MISTATUS_AWAY }, { "carol@example.com", MISTATUS.MISTATUS_OFFLINE } },
-				Mess.GetContactStatuses(new[] { "Bob Smith", "carol@example.com" }));
+				Mess.GetContactStatuses(new[] { "Bob Smith", "carol@example.com", "Bob Smith" }));
 			Assert.Equal(new[] { "Alice", "Bob Smith", "Carol", "Dan" }, Mess.GetAllContactStatuses().Keys);
 			Assert.Equal(new Dictionary<string, string> { { "Alice", "alice@example.com" }, { "Bob Smith", "bob@example.com" } }, Mess.GetAllContactStatuses(true));
 		}

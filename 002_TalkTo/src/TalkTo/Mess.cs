@@ -160,7 +160,7 @@ namespace Messenger.TalkTo
 				foreach (var name in names)
 				{
 					MISTATUS status = GetContactStatus(name);
-					result.Add(name, status);
+					result[name] = status;
 				}
 			}
 			return result;
@@ -184,7 +184,7 @@ namespace Messenger.TalkTo
 					if (!onlineOnly || (status != MISTATUS.MISTATUS_OFFLINE &&
 						status != MISTATUS.MISTATUS_UNKNOWN))
 					{
-						result.Add(contact.FriendlyName, contact.SigninName);
+						result[contact.FriendlyName] = contact.SigninName;
 					}
 				}
 			}
@@ -272,7 +272,7 @@ namespace Messenger.TalkTo
 			foreach (var name in names)
 			{
 				MISTATUS status = GetRandomStatus();
-				result.Add(name, status);
+				result[name] = status;
 			}
 			return result;
 		}
