@@ -138,8 +138,7 @@ namespace Messenger.TalkTo
 
 		private static IMessengerConversationWnd InstantMessage(IMessengerContact contact)
 		{
-			var conversation = (IMessengerConversationWnd)Messenger.InstantMessage(contact);
-			return conversation;
+			return (IMessengerConversationWnd)Messenger.InstantMessage(contact);
 		}
 
 		private static void ShowCantFindContact(string name)
@@ -159,8 +158,7 @@ namespace Messenger.TalkTo
 			{
 				foreach (var name in names)
 				{
-					MISTATUS status = GetContactStatus(name);
-					result[name] = status;
+					result[name] = GetContactStatus(name);
 				}
 			}
 			return result;
@@ -168,8 +166,7 @@ namespace Messenger.TalkTo
 
 		public static Dictionary<string, string> GetAllContactStatuses()
 		{
-			var result = GetAllContactStatuses(false);
-			return result;
+			return GetAllContactStatuses(false);
 		}
 
 		public static Dictionary<string, string> GetAllContactStatuses(bool onlineOnly)
@@ -207,8 +204,7 @@ namespace Messenger.TalkTo
 
 		private static MessengerClass GetMessengerClass()
 		{
-			var result = GetMessengerClass(false);
-			return result;
+			return GetMessengerClass(false);
 		}
 
 		private static MessengerClass GetMessengerClass(bool force)
@@ -217,8 +213,7 @@ namespace Messenger.TalkTo
 			{
 				return null;
 			}
-			var result = new MessengerClass();
-			return result;
+			return new MessengerClass();
 		}
 
 		private static bool IsMessengerRunning()
@@ -228,9 +223,7 @@ namespace Messenger.TalkTo
 			{
 				return false;
 			}
-			var messenger = processes[0];
-			var result = messenger.MainModule.ModuleName == "msnmsgr.exe";
-			return result;
+			return processes[0].MainModule.ModuleName == "msnmsgr.exe";
 		}
 
 		private static MISTATUS GetRandomStatus()
@@ -271,8 +264,7 @@ namespace Messenger.TalkTo
 			var result = new Dictionary<string, MISTATUS>();
 			foreach (var name in names)
 			{
-				MISTATUS status = GetRandomStatus();
-				result[name] = status;
+				result[name] = GetRandomStatus();
 			}
 			return result;
 		}
